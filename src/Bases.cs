@@ -168,11 +168,8 @@ public Text[] Prcs;
     questP.text = "No hay ninguna misión activa";
     recom.text = "NA";
     }
-    // redy turns true whenever progress has not passed the goal, including progress 0.
-    if(cantidadAccionF >= avance)
-    {
-    redy = true;
-    }
+    // redy holds while progress has reached the goal.
+    redy = avance >= cantidadAccionF;
     if(cantidadMisiones >= 0)
     {
     misionButton.color = Color.green;

@@ -38,7 +38,7 @@ public class Enemigo : MonoBehaviour {
 
     float exp;
     bool dispa = true;
-    bool can = false;
+    bool can = true;
     float stop = 0;
     float dano = 0;
     public int vida = 0;
@@ -272,8 +272,7 @@ public class Enemigo : MonoBehaviour {
 
             follow = Vector3.Distance(target[randomizer].GetComponent<Transform>().position, transform.position);
 
-            // can starts false and only changeSun sets it true, so this branch needs can set
-            // elsewhere first.
+            // can blocks another turn from the sun until changeSun waits out.
             if (sol <= 50 && can)
             {
                 StartCoroutine(changeSun());
@@ -325,9 +324,9 @@ public class Enemigo : MonoBehaviour {
     {
         healing = true;
         yield return new WaitForSeconds(Random.Range(7, 15));
-        // Full heal; nigero stays true, so the next flee reuses the same point.
+        // Full heal; nigero is cleared, so the next flee draws a run point again.
         vida = vidaMax;
-        nigero = true;
+        nigero = false;
         healing = false;
     }
 

@@ -85,6 +85,7 @@ public class Info : MonoBehaviour {
         {
             current += 1;
         }
+        cantidad = 0;
     }
 
     public void lastMat()
@@ -97,6 +98,7 @@ public class Info : MonoBehaviour {
         {
             current -= 1;
         }
+        cantidad = 0;
     }
 
     public void burnMe()
@@ -115,8 +117,6 @@ public class Info : MonoBehaviour {
 
     public void quemame()
     {
-        // cantidad is not reclamped after switching material, so it can exceed the new material's
-        // stock.
         inventory.cantidad[current] -= cantidad;
         inventory.tots -= cantidad;
         burn.SetActive(false);

@@ -32,8 +32,11 @@ public class Inventario : MonoBehaviour {
 	void Update () {
         if (tots > tope)
         {
-            // Only clears can; nothing here sets it back to true.
             can = false;
+        }
+        else
+        {
+            can = true;
         }
 
         for (int i = 0; i < cant.Length; i++)

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// </summary>
 public class Jugador : MonoBehaviour {
 
-    public bool can = false;
+    public bool can = true;
 
     public float acel;
     public float velGiro;
@@ -94,10 +94,10 @@ public class Jugador : MonoBehaviour {
     IEnumerator muerte()
     {
         death.GetComponent<Animation>().Play("muerte");
+        vida = vidaMax;
         yield return new WaitForSeconds(0.15f);
         // Death costs one thirtieth of current XP; 300 becomes 290.
         exp -= exp / 30;
-        vida = vidaMax;
         GameObject[] spawns = GameObject.FindGameObjectsWithTag("Inicio");
         int rand = Random.Range(0, spawns.Length);
         gameObject.GetComponent<Transform>().position = spawns[rand].GetComponent<Transform>().position;
@@ -147,8 +147,6 @@ public class Jugador : MonoBehaviour {
 
         XP.fillAmount = exp / expMax;
 
-        // muerte resets vida only after 0.15 s, so this starts the coroutine on several frames
-        // meanwhile.
         if (vida <= 0)
         {
             StartCoroutine(muerte());
@@ -222,8 +220,7 @@ public class Jugador : MonoBehaviour {
 
         if (Input.GetKey(disp) && can)
         {
-            // can starts false, so firing needs it set true elsewhere first; disparo re-enables it
-            // after espera.
+            // disparo re-enables can after espera.
             can = false;
             StartCoroutine(disparo());
         }

@@ -22,7 +22,7 @@ public class Pieza : MonoBehaviour {
 
     public void Activame2()
     {
-        player.vida += hp;
+        player.vidaMax += hp;
         player.dano += dmg;
         player.acel += spd;
         player.espera += rof;
