@@ -114,6 +114,8 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
+        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
+
         public static GameObject Find(string name) =>
             Engine.objects.FirstOrDefault(g => g.name == name && g.inScene && g.activeInHierarchy);
 
