@@ -49,7 +49,7 @@ public class Scenes
         {
             objetos[i] = Prefab("Cumulo");
             multAst m = objetos[i].AddComponent<multAst>();
-            m.pos = Enumerable.Range(0, i + 2).Select(p => Obj("pos", objetos[i].transform, 5 * (p % 2) - 2.5f, 5 * (p / 2)).transform).ToArray();
+            m.pos = Enumerable.Range(0, i % 3 + 1).Select(p => Obj("pos", objetos[i].transform, 5 * p, 0).transform).ToArray();
             m.asteroides = new[] { asteroid };
             m.asts = new Asteroide[m.pos.Length];
         }
