@@ -104,6 +104,7 @@ public class Scenes
         man.maxMat = new int[4];
         Transform canvas = Obj("Canvas", root.transform).transform;
         GameObject ui = Obj("UI", canvas);
+        ui.SetActive(false);
         Transform panel = Obj("bases", ui.transform).transform;
         man.bases = panel.gameObject;
         man.click = Obj("click", canvas);
