@@ -141,7 +141,7 @@ namespace UnityEngine
     {
         public static float timeScale = 1;
         /// <summary>Scaled time since the engine was reset.</summary>
-        public static double time;
+        internal static double time;
         public static float deltaTime => Engine.frameTime * timeScale;
     }
 
