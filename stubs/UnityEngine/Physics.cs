@@ -52,10 +52,9 @@ namespace UnityEngine
 
         internal static void Step()
         {
-            foreach (GameObject g in Engine.sceneObjects)
-                if (g.activeInHierarchy) g.GetComponent<Rigidbody>()?.Integrate(Time.deltaTime);
-            var live = Engine.sceneObjects.Where(g => g.activeInHierarchy)
-                .SelectMany(g => g.components.OfType<Collider>()).ToList();
+            var active = Engine.sceneObjects.Where(g => g.activeInHierarchy).ToList();
+            foreach (GameObject g in active) g.GetComponent<Rigidbody>()?.Integrate(Time.deltaTime);
+            var live = active.SelectMany(g => g.components.OfType<Collider>()).ToList();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < live.Count; i++)
                 for (int j = i + 1; j < live.Count; j++)
