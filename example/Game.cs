@@ -84,7 +84,7 @@ public static class Game
         else
         {
             try { c.GetType().GetMethod(tm[1]).Invoke(c, null); }
-            catch (TargetInvocationException e) { Console.WriteLine($"Exception: {e.InnerException.GetType().Name}: {e.InnerException.Message}"); }
+            catch (TargetInvocationException e) { Engine.Report(e.InnerException); }
         }
     }
 

@@ -283,9 +283,9 @@ public class Scenes
         bm.C = new int[4];
 
         int[] destinos = nivel == 0 ? new[] { 1, 2, 3 } : new[] { 0 };
+        Vector3[] at = { new Vector3(0, 0, -40), new Vector3(-40, 0, 0), new Vector3(40, 0, 0) };
         for (int i = 0; i < destinos.Length; i++)
         {
-            Vector3[] at = { new Vector3(0, 0, -40), new Vector3(-40, 0, 0), new Vector3(40, 0, 0) };
             GameObject gate = Obj("Puerta " + sectors[destinos[i]], null, at[i].x, at[i].z, "Puerta");
             Collide(gate, 6, true);
             cambioNivel c = gate.AddComponent<cambioNivel>();

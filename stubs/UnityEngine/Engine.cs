@@ -108,7 +108,8 @@ namespace UnityEngine
             catch (TargetInvocationException e) { Report(e.InnerException); }
         }
 
-        internal static void Report(Exception e) => Console.WriteLine($"Exception: {e.GetType().Name}: {e.Message}");
+        /// <summary>Prints a script's exception, as Unity's console does.</summary>
+        public static void Report(Exception e) => Console.WriteLine($"Exception: {e.GetType().Name}: {e.Message}");
 
         internal static void Advance(Coroutine c)
         {
