@@ -45,8 +45,8 @@ public string[] reward;
 private int cantidadMisionesF;
 private int cantidadRewardF;
 private int cantidadAccionF;
-private int accionNF;
-private int objetoNF;
+public int accionNF;
+public int objetoNF;
 private int rewardNF;
 public Text questP;
 public Text recom;
@@ -108,6 +108,7 @@ public Text[] Prcs;
     questP.text = accion[accionNF]+" "+avance+"/"+cantidadAccionF+" "+objeto[objetoNF];
     recom.text = cantidadRewardF+" "+reward[rewardNF];
     bas.SetActive(false);
+    basesita.abierto = false;
     }
     }
     public void fixMe()
@@ -123,8 +124,8 @@ public Text[] Prcs;
     if(redy)
     {
     onQuest = false;
-    // accionN index 0 consumes no items; other actions take the required amount from inventory.
-    if(accionN != 0)
+    // accionNF index 0 consumes no items; other actions take the required amount from inventory.
+    if(accionNF != 0)
     {
     inventory.cantidad[objetoNF] -= cantidadAccionF;
     }
@@ -315,7 +316,7 @@ basesita.UpgC();
     public void cierra()
     {
     bas.SetActive(false);
-    abierto = false;
+    basesita.abierto = false;
     }
 
     public void cantMore()

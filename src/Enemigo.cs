@@ -188,8 +188,8 @@ public class Enemigo : MonoBehaviour {
 
             jugador.GetComponent<Jugador>().exp += exp;
 
-            // Kills only count toward the current mission when accionN is 0.
-            if (coso.accionN == 0)
+            // Kills only count toward the mission taken when its accionNF is 0.
+            if (coso.accionNF == 0)
             {
                 coso.avance++;
             }

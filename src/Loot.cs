@@ -67,7 +67,7 @@ public class Loot : MonoBehaviour {
                     otro.GetComponent<Inventario>().tots += cantidad;
                     otro.GetComponent<Jugador>().exp += exp;
                 }
-                if (coso.objetoN == valor)
+                if (coso.objetoNF == valor)
                 {
                     coso.avance += cantidad;
                 }

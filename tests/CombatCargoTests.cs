@@ -74,7 +74,8 @@ public class CombatCargoTests
         Jugador j = Play.Ship;
         Enemigo e = Play.Get<Enemigo>();
         Bases mission = GameObject.Find("Camara B").GetComponent<Bases>();
-        mission.accionN = 0; // a kill mission
+        mission.accionNF = 0; // a kill mission taken
+        mission.accionN = 1; // while the station offers another
         Face(e, 25);
         Play.Do("wait 4");
         Assert.InRange(Vector3.Distance(e.transform.position, j.transform.position), 0, 20);

@@ -19,6 +19,13 @@ public class StationSectorTests
         Play.Hold.tots = Play.Hold.cantidad.Sum();
     }
 
+    /// <summary>Four units of a material's loot, dropped on the ship.</summary>
+    static void Drop(int mat)
+    {
+        GameObject loot = Play.Get<randomGen>().objetos[0].GetComponent<multAst>().asteroides[0].GetComponent<Asteroide>().loot[0];
+        Object.Instantiate(loot, Play.Ship.transform.position, Quaternion.identity).GetComponent<Loot>().valor = mat;
+    }
+
     static float[] Stats() => new[] { Play.Ship.vidaMax, Play.Ship.acel, Play.Ship.dano, Play.Hold.tope, Play.Ship.velGiro };
 
     static void Travel(float x, float z)
@@ -62,10 +69,9 @@ public class StationSectorTests
         bool takes = b.accionN != 0;
         Play.Do("click Bases.getMe");
         Assert.Equal(b.accion[b.accionN] + " 0/" + goal + " " + b.objeto[obj], b.questP.text);
-        GameObject loot = Play.Get<randomGen>().objetos[0].GetComponent<multAst>().asteroides[0].GetComponent<Asteroide>().loot[0];
         for (int i = 0; i * 4 < goal; i++)
         {
-            Object.Instantiate(loot, Play.Ship.transform.position, Quaternion.identity).GetComponent<Loot>().valor = obj;
+            Drop(obj);
         }
         Play.Do("wait 0.1");
         Assert.True(b.avance >= goal);
@@ -163,7 +169,7 @@ public class StationSectorTests
         Assert.Equal(b.precioFix - 1, Play.Ship.dinero);
         while (b.cantidadMisiones >= 0)
         {
-            Play.Do("click Bases.getMe", "tap b", "tap b");
+            Play.Do("click Bases.getMe", "tap b");
         }
         b.avance = 3;
         Play.Do("click Bases.getMe");
@@ -181,12 +187,37 @@ public class StationSectorTests
         Assert.Equal(money, Play.Ship.dinero);
         Assert.Equal(0, Play.Hold.cantidad.Sum());
         b.avance = b.cantidadAccion;
-        Play.Do("click Bases.Reclama", "tap b", "tap b", "click Bases.getMe");
+        Play.Do("click Bases.Reclama", "tap b", "click Bases.getMe");
         money = Play.Ship.dinero;
         float exp = Play.Ship.exp;
         Play.Do("click Bases.Reclama");
         Assert.Equal(money, Play.Ship.dinero);
         Assert.Equal(exp, Play.Ship.exp);
+    }
+
+    [Fact]
+    public void TheMissionTakenHoldsWhenTheStationOffersAnother()
+    {
+        Bases b = Dock(9);
+        int obj = b.objetoN, goal = b.cantidadAccion;
+        Assert.NotEqual(0, b.accionN);
+        Play.Do("click Bases.getMe", "tap b");
+        Assert.Equal(0, b.accionN);
+        Drop(obj);
+        Play.Do("wait 0.1");
+        Assert.Equal(4, b.avance);
+        Play.Do("click Bases.Reclama");
+        Assert.Equal(4 - goal, Play.Hold.cantidad[obj]);
+    }
+
+    [Fact]
+    public void OneBReopensTheStationAfterCierraOrGetMe()
+    {
+        Bases b = Dock();
+        Play.Do("click Bases.cierra", "tap b");
+        Assert.True(b.bas.activeSelf);
+        Play.Do("click Bases.getMe", "tap b");
+        Assert.True(b.bas.activeSelf);
     }
 
     [Fact]
