@@ -169,8 +169,8 @@ public Text[] Prcs;
     questP.text = "No hay ninguna misión activa";
     recom.text = "NA";
     }
-    // redy holds while progress has reached the goal.
-    redy = avance >= cantidadAccionF;
+    // redy holds while a mission is taken and its progress has reached the goal.
+    redy = onQuest && avance >= cantidadAccionF;
     if(cantidadMisiones >= 0)
     {
     misionButton.color = Color.green;

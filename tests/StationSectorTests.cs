@@ -28,6 +28,9 @@ public class StationSectorTests
 
     static float[] Stats() => new[] { Play.Ship.vidaMax, Play.Ship.acel, Play.Ship.dano, Play.Hold.tope, Play.Ship.velGiro };
 
+    /// <summary>Money, XP and cargo, as one value.</summary>
+    static (int, float, string) Purse() => (Play.Ship.dinero, Play.Ship.exp, string.Join(",", Play.Hold.cantidad));
+
     static void Travel(float x, float z)
     {
         Play.Place(x, z);
@@ -181,18 +184,22 @@ public class StationSectorTests
     public void ReclamaPaysOnlyAtTheGoalOfTheMissionTaken()
     {
         Bases b = Dock();
-        Play.Do("click Bases.getMe");
-        int money = Play.Ship.dinero;
+        var purse = Purse();
         Play.Do("click Bases.Reclama");
-        Assert.Equal(money, Play.Ship.dinero);
-        Assert.Equal(0, Play.Hold.cantidad.Sum());
-        b.avance = b.cantidadAccion;
-        Play.Do("click Bases.Reclama", "tap b", "click Bases.getMe");
-        money = Play.Ship.dinero;
-        float exp = Play.Ship.exp;
+        Assert.Equal(purse, Purse());
+        int goal = b.cantidadAccion;
+        Play.Do("click Bases.getMe", "click Bases.Reclama");
+        Assert.Equal(purse, Purse());
+        b.avance = goal;
+        Play.Do("wait 0.1", "click Bases.Reclama");
+        Assert.NotEqual(purse, Purse());
+        purse = Purse();
         Play.Do("click Bases.Reclama");
-        Assert.Equal(money, Play.Ship.dinero);
-        Assert.Equal(exp, Play.Ship.exp);
+        Assert.Equal(purse, Purse());
+        Play.Do("tap b", "click Bases.getMe");
+        purse = Purse();
+        Play.Do("click Bases.Reclama");
+        Assert.Equal(purse, Purse());
     }
 
     [Fact]
