@@ -128,8 +128,10 @@ public Text[] Prcs;
     if(accionNF != 0)
     {
     inventory.cantidad[objetoNF] -= cantidadAccionF;
+    inventory.tots -= cantidadAccionF;
     }
     inventory.cantidad[rewardNF] += cantidadRewardF;
+    inventory.tots += cantidadRewardF;
     // Float exp range, e.g. expMax 100 gives between 1 and 25.
     player.exp += Random.Range(1f,player.expMax/4f);
     player.dinero += Random.Range(10,50);

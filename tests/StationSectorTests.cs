@@ -215,6 +215,7 @@ public class StationSectorTests
         Assert.Equal(4, b.avance);
         Play.Do("click Bases.Reclama");
         Assert.Equal(4 - goal, Play.Hold.cantidad[obj]);
+        Assert.Equal(Play.Hold.cantidad.Sum(), Play.Hold.tots);
     }
 
     [Fact]
