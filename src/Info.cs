@@ -117,6 +117,8 @@ public class Info : MonoBehaviour {
 
     public void quemame()
     {
+        // Never burns more than the slot holds, e.g. a second burn of 2 with 1 left burns 1.
+        cantidad = Mathf.Min(cantidad, inventory.cantidad[current]);
         inventory.cantidad[current] -= cantidad;
         inventory.tots -= cantidad;
         burn.SetActive(false);

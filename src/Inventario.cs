@@ -30,7 +30,7 @@ public class Inventario : MonoBehaviour {
 	}
 	
 	void Update () {
-        if (tots > tope)
+        if (tots >= tope)
         {
             can = false;
         }

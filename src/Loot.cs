@@ -51,10 +51,11 @@ public class Loot : MonoBehaviour {
         {
             if (otro.GetComponent<Inventario>().can == true)
             {
-                // When this pickup fills the hold, only the free space is added to the slot, but
-                // tots still grows by the full quantity.
+                // When this pickup fills the hold, only the free space is taken: slot, tots and
+                // mission progress grow by that amount.
                 if (otro.GetComponent<Inventario>().tots + cantidad >= otro.GetComponent<Inventario>().tope)
                 {
+                    cantidad = (int)(otro.GetComponent<Inventario>().tope - otro.GetComponent<Inventario>().tots);
                     otro.GetComponent<Inventario>().cantidad[valor] += (int)(otro.GetComponent<Inventario>().tope - otro.GetComponent<Inventario>().tots);
                     otro.GetComponent<Inventario>().tots += cantidad;
 

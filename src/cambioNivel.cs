@@ -101,6 +101,7 @@ private int whatever;
     if(col.CompareTag("Jugador"))
     {
     texto.SetActive(false);
+    dentro = false;
     }
     }
 }

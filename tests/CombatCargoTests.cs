@@ -150,6 +150,7 @@ public class CombatCargoTests
         Drop(4);
         Play.Do("wait 2");
         Assert.Equal(2, hold.cantidad[6]);
+        Assert.Equal(50, hold.tots);
         Assert.True(j.spNone.activeSelf && !j.spAlm.activeSelf);
         Loot left = Drop(4);
         Play.Do("wait 2");
@@ -190,6 +191,9 @@ public class CombatCargoTests
         Assert.Equal(3, hold.cantidad[1]);
         Assert.Equal(3, hold.tots);
         Assert.Equal("3", hold.cant[1].text);
+        Play.Do("click Info.burnMe", "click Info.quemame", "click Info.burnMe", "click Info.quemame");
+        Assert.Equal(0, hold.cantidad[1]);
+        Assert.Equal(0, hold.tots);
     }
 
     [Fact]

@@ -99,7 +99,7 @@ public class StationSectorTests
         float[] after = Stats();
         for (int i = 0; i < 5; i++)
         {
-            Assert.True(i == u[3] ? after[i] > before[i] : after[i] == before[i]);
+            Assert.Equal(before[i] + (i == u[3] ? u[2] * new[] { 10, 1, 1, 1, 5 }[i] : 0), after[i]);
         }
         Assert.Equal(2, Play.Hold.cantidad[u[1]]);
         Assert.Equal(2, Play.Hold.tots);
@@ -259,8 +259,11 @@ public class StationSectorTests
             Play.Place(0, 0);
             Play.Do("wait 0.1");
         }
-        // dentro stays set after the gate visits above, so only being docked holds E back.
-        Play.Place(0, 30);
+        // Out of the gate, E does nothing; in it, being docked holds E back.
+        Play.Do("tap e", "wait 1.5");
+        Assert.Equal(0, man.sectorActual);
+        GameObject.Find("Estacion").transform.position = gate.transform.position;
+        Play.Place(0, -40);
         Play.Do("wait 0.1", "tap e", "wait 1.5");
         Assert.Equal(0, man.sectorActual);
         Assert.Same(gate, GameObject.Find("Puerta sector1").GetComponent<cambioNivel>());
