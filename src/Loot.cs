@@ -56,7 +56,7 @@ public class Loot : MonoBehaviour {
                 if (otro.GetComponent<Inventario>().tots + cantidad >= otro.GetComponent<Inventario>().tope)
                 {
                     cantidad = (int)(otro.GetComponent<Inventario>().tope - otro.GetComponent<Inventario>().tots);
-                    otro.GetComponent<Inventario>().cantidad[valor] += (int)(otro.GetComponent<Inventario>().tope - otro.GetComponent<Inventario>().tots);
+                    otro.GetComponent<Inventario>().cantidad[valor] += cantidad;
                     otro.GetComponent<Inventario>().tots += cantidad;
 
                     otro.GetComponent<Jugador>().exp += exp;
