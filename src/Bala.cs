@@ -20,8 +20,7 @@ public GameObject explo;
     // Every hit spawns an explosion except on spawn triggers, which the bullet passes through.
     if(!otro.CompareTag("Spawn"))
 {
-GameObject clone;
-clone = Instantiate(explo, transform.position, transform.rotation) as GameObject;
+Instantiate(explo, transform.position, transform.rotation);
 }
     if(otro.CompareTag("Enemigo"))
 

@@ -228,7 +228,7 @@ public class Jugador : MonoBehaviour {
 
     IEnumerator disparo()
     {
-        clone = Instantiate(bala, canon.transform.position, canon.transform.rotation) as Rigidbody;
+        clone = Instantiate(bala, canon.transform.position, canon.transform.rotation);
         clone.AddForce(clone.transform.forward * Random.Range(spm, spt));
         clone.GetComponent<Bala>().dano = dano;
         yield return new WaitForSeconds(espera);

@@ -15,8 +15,7 @@ public Vector3 dist;
 void FixedUpdate()
 {
 
-Vector3 val = Vector3.Lerp(this.transform.position,player.position,tiempo);
-transform.position = val;
+transform.position = Vector3.Lerp(this.transform.position,player.position,tiempo);
 
 
 // Copies the player's rotation each step.

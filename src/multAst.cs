@@ -34,8 +34,7 @@ public class multAst : MonoBehaviour {
 
         for (int i = 0; i < pos.Length; i++)
         {
-            GameObject clone;
-            clone = Instantiate(asteroides[Random.Range(0, asteroides.Length)], pos[i].position, pos[i].rotation) as GameObject;
+            GameObject clone = Instantiate(asteroides[Random.Range(0, asteroides.Length)], pos[i].position, pos[i].rotation);
             // asts must be at least as long as pos.
             asts[i] = clone.GetComponent<Asteroide>();
         }
