@@ -51,32 +51,32 @@ public class Enemigo : MonoBehaviour {
     float velGiro = 0;
     int dispMin = 0;
     int dispMax = 0;
-    Bases coso;
+    Bases bases;
     Vector3 dir;
     Vector3 dirNuevo;
-    float cosoVel;
+    float pasoGiro;
     public float time;
 
     bool yendo = false;
-    bool nigero = false;
+    bool huyendo = false;
     bool healing = false;
 
     int randomizer = 0;
     int run = 0;
 
     GameObject[] target;
-    GameObject[] targetNigero;
+    GameObject[] targetRun;
 
     void Start()
     {
         // velGiro is still 0 here, so this first value is 0; it is recomputed every frame before
         // each RotateTowards.
-        cosoVel = velGiro * Time.deltaTime;
+        pasoGiro = velGiro * Time.deltaTime;
 
         player = GameObject.Find("Jugador").transform;
         sun = GameObject.Find("Sol").transform;
         jugador = GameObject.Find("Jugador");
-        coso = GameObject.Find("Camara B").GetComponent<Bases>();
+        bases = GameObject.Find("Camara B").GetComponent<Bases>();
         //JUEGO
 
         exp = Random.Range(10, jugador.GetComponent<Jugador>().expMax / 5);
@@ -143,7 +143,7 @@ public class Enemigo : MonoBehaviour {
         piezasCanon[rando].GetComponent<Pieza>().activa();
 
         // Turn rate in radians per second for RotateTowards; set after Start's first use of
-        // cosoVel.
+        // pasoGiro.
         velGiro = 1;
 
         //PUNTOS CONJUNTOS
@@ -189,9 +189,9 @@ public class Enemigo : MonoBehaviour {
             jugador.GetComponent<Jugador>().exp += exp;
 
             // Kills only count toward the mission taken when its accionNF is 0.
-            if (coso.accionNF == 0)
+            if (bases.accionNF == 0)
             {
-                coso.avance++;
+                bases.avance++;
             }
 
             // Destroy runs at the end of the frame, so the rest of Update still executes this
@@ -211,22 +211,22 @@ public class Enemigo : MonoBehaviour {
             // healed.
             if (vida <= run)
             {
-                if (!nigero)
+                if (!huyendo)
                 {
-                    targetNigero = GameObject.FindGameObjectsWithTag("run");
-                    randomizer = Random.Range(0, targetNigero.Length);
-                    nigero = true;
+                    targetRun = GameObject.FindGameObjectsWithTag("run");
+                    randomizer = Random.Range(0, targetRun.Length);
+                    huyendo = true;
                 }
 
-                dir = targetNigero[randomizer].GetComponent<Transform>().position - transform.position;
-                cosoVel = velGiro * Time.deltaTime;
-                dirNuevo = Vector3.RotateTowards(transform.forward, dir, cosoVel, 0);
+                dir = targetRun[randomizer].GetComponent<Transform>().position - transform.position;
+                pasoGiro = velGiro * Time.deltaTime;
+                dirNuevo = Vector3.RotateTowards(transform.forward, dir, pasoGiro, 0);
                 transform.rotation = Quaternion.LookRotation(dirNuevo);
 
-                Vector3 vectorToTargetS = targetNigero[randomizer].GetComponent<Transform>().position - gameObject.transform.position;
+                Vector3 vectorToTargetS = targetRun[randomizer].GetComponent<Transform>().position - gameObject.transform.position;
                 float angleS = Vector3.Angle(vectorToTargetS, gameObject.transform.forward);
 
-                follow = Vector3.Distance(targetNigero[randomizer].GetComponent<Transform>().position, transform.position);
+                follow = Vector3.Distance(targetRun[randomizer].GetComponent<Transform>().position, transform.position);
 
                 // Thrust only when within 10 degrees of the target, so the ship turns before
                 // moving.
@@ -263,8 +263,8 @@ public class Enemigo : MonoBehaviour {
             }
 
             dir = target[randomizer].GetComponent<Transform>().position - transform.position;
-            cosoVel = velGiro * Time.deltaTime;
-            dirNuevo = Vector3.RotateTowards(transform.forward, dir, cosoVel, 0);
+            pasoGiro = velGiro * Time.deltaTime;
+            dirNuevo = Vector3.RotateTowards(transform.forward, dir, pasoGiro, 0);
             transform.rotation = Quaternion.LookRotation(dirNuevo);
 
             Vector3 vectorToTargetS = target[randomizer].GetComponent<Transform>().position - gameObject.transform.position;
@@ -293,8 +293,8 @@ public class Enemigo : MonoBehaviour {
         if (sigue < rango && !GameObject.Find("Camara B").GetComponent<Bases>().enBase && vida > run)
         {
             dir = player.position - transform.position;
-            cosoVel = velGiro * Time.deltaTime;
-            dirNuevo = Vector3.RotateTowards(transform.forward, dir, cosoVel, 0);
+            pasoGiro = velGiro * Time.deltaTime;
+            dirNuevo = Vector3.RotateTowards(transform.forward, dir, pasoGiro, 0);
             transform.rotation = Quaternion.LookRotation(dirNuevo);
 
             // Approach until within stop distance, then hold position and fire.
@@ -324,9 +324,9 @@ public class Enemigo : MonoBehaviour {
     {
         healing = true;
         yield return new WaitForSeconds(Random.Range(7, 15));
-        // Full heal; nigero is cleared, so the next flee draws a run point again.
+        // Full heal; huyendo is cleared, so the next flee draws a run point again.
         vida = vidaMax;
-        nigero = false;
+        huyendo = false;
         healing = false;
     }
 
