@@ -9,16 +9,16 @@ public GameObject[] partes;
 public Material[] materiales;
 public GameObject[] loot;
 private GameObject clone;
-private float a;
+private float tamano;
 
 
     void Start()
     {
-    // Random.Range with int arguments excludes the max, so a is a whole number from -5 to 4; scale
-    // changes by -0.5 to +0.4 per axis.
-    a = Random.Range(-5,5);
+    // Random.Range with int arguments excludes the max, so tamano is a whole number from -5 to 4;
+    // scale changes by -0.5 to +0.4 per axis.
+    tamano = Random.Range(-5,5);
     gameObject.GetComponent<Transform>().rotation = Random.rotation;
-    gameObject.GetComponent<Transform>().localScale += new Vector3(a/10,a/10,a/10);
+    gameObject.GetComponent<Transform>().localScale += new Vector3(tamano/10,tamano/10,tamano/10);
     vida = Random.Range(30,50);
     for(int x = 0; x < partes.Length; x++)
     {
@@ -31,12 +31,12 @@ private float a;
     {
     if(vida <= 0)
     {
-    // A non-positive a would drop no loot, so at least one piece is always spawned.
-    if(a <= 0)
+    // A non-positive tamano would drop no loot, so at least one piece is always spawned.
+    if(tamano <= 0)
     {
-    a = 1;
+    tamano = 1;
     }
-    for(int x = 0; x < a; x ++)
+    for(int x = 0; x < tamano; x ++)
     {
     clone = Instantiate(loot[Random.Range(0,loot.Length)],transform.position,transform.rotation);
     clone.GetComponent<Rigidbody>().AddForce(clone.transform.forward*Random.Range(5,10));
