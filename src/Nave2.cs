@@ -275,9 +275,9 @@ public class Nave2 : MonoBehaviour {
     {
         if (categoria == 0)
         {
-            for (int spd = 0; spd < piezasVid.Length; spd++)
+            for (int i = 0; i < piezasVid.Length; i++)
             {
-                piezasVid[spd].SetActive(false);
+                piezasVid[i].SetActive(false);
             }
             vid += 1;
             if (vid >= piezasVid.Length)
@@ -294,9 +294,9 @@ public class Nave2 : MonoBehaviour {
         }
         if (categoria == 1)
         {
-            for (int spd = 0; spd < piezasAla.Length; spd++)
+            for (int i = 0; i < piezasAla.Length; i++)
             {
-                piezasAla[spd].SetActive(false);
+                piezasAla[i].SetActive(false);
             }
             ala += 1;
             if (ala >= piezasAla.Length)
@@ -313,9 +313,9 @@ public class Nave2 : MonoBehaviour {
         }
         if (categoria == 2)
         {
-            for (int spd = 0; spd < piezasCanon.Length; spd++)
+            for (int i = 0; i < piezasCanon.Length; i++)
             {
-                piezasCanon[spd].SetActive(false);
+                piezasCanon[i].SetActive(false);
             }
             canon += 1;
             if (canon >= piezasCanon.Length)
@@ -332,9 +332,9 @@ public class Nave2 : MonoBehaviour {
         }
         if (categoria == 3)
         {
-            for (int spd = 0; spd < piezasThr.Length; spd++)
+            for (int i = 0; i < piezasThr.Length; i++)
             {
-                piezasThr[spd].SetActive(false);
+                piezasThr[i].SetActive(false);
             }
             thr += 1;
             if (thr >= piezasThr.Length)
@@ -351,9 +351,9 @@ public class Nave2 : MonoBehaviour {
         }
         if (categoria == 4)
         {
-            for (int spd = 0; spd < piezasDet.Length; spd++)
+            for (int i = 0; i < piezasDet.Length; i++)
             {
-                piezasDet[spd].SetActive(false);
+                piezasDet[i].SetActive(false);
             }
             det += 1;
             if (det >= piezasDet.Length)
@@ -379,9 +379,9 @@ public class Nave2 : MonoBehaviour {
     {
         if (categoria == 0)
         {
-            for (int spd = 0; spd < piezasVid.Length; spd++)
+            for (int i = 0; i < piezasVid.Length; i++)
             {
-                piezasVid[spd].SetActive(false);
+                piezasVid[i].SetActive(false);
             }
             vid -= 1;
             if (vid < 0)
@@ -398,9 +398,9 @@ public class Nave2 : MonoBehaviour {
         }
         if (categoria == 1)
         {
-            for (int spd = 0; spd < piezasAla.Length; spd++)
+            for (int i = 0; i < piezasAla.Length; i++)
             {
-                piezasAla[spd].SetActive(false);
+                piezasAla[i].SetActive(false);
             }
             ala -= 1;
             if (ala < 0)
@@ -417,9 +417,9 @@ public class Nave2 : MonoBehaviour {
         }
         if (categoria == 2)
         {
-            for (int spd = 0; spd < piezasCanon.Length; spd++)
+            for (int i = 0; i < piezasCanon.Length; i++)
             {
-                piezasCanon[spd].SetActive(false);
+                piezasCanon[i].SetActive(false);
             }
             canon -= 1;
             if (canon < 0)
@@ -436,9 +436,9 @@ public class Nave2 : MonoBehaviour {
         }
         if (categoria == 3)
         {
-            for (int spd = 0; spd < piezasThr.Length; spd++)
+            for (int i = 0; i < piezasThr.Length; i++)
             {
-                piezasThr[spd].SetActive(false);
+                piezasThr[i].SetActive(false);
             }
             thr -= 1;
             if (thr < 0)
@@ -455,9 +455,9 @@ public class Nave2 : MonoBehaviour {
         }
         if (categoria == 4)
         {
-            for (int spd = 0; spd < piezasDet.Length; spd++)
+            for (int i = 0; i < piezasDet.Length; i++)
             {
-                piezasDet[spd].SetActive(false);
+                piezasDet[i].SetActive(false);
             }
             det -= 1;
             if (det < 0)
@@ -511,12 +511,12 @@ public class Nave2 : MonoBehaviour {
     /// </summary>
     public void azar()
     {
-        int asd = UnityEngine.Random.Range(0, cuerps.Length);
-        categorias[0].color = cuerps[asd].color;
-        int asd2 = UnityEngine.Random.Range(0, vids.Length);
-        categorias[1].color = vids[asd2].color;
-        int asd3 = UnityEngine.Random.Range(0, thrus.Length);
-        categorias[2].color = thrus[asd3].color;
+        int randCuerp = UnityEngine.Random.Range(0, cuerps.Length);
+        categorias[0].color = cuerps[randCuerp].color;
+        int randVid = UnityEngine.Random.Range(0, vids.Length);
+        categorias[1].color = vids[randVid].color;
+        int randThrus = UnityEngine.Random.Range(0, thrus.Length);
+        categorias[2].color = thrus[randThrus].color;
         // detailC is drawn in the range of dets and then serves unchanged as the slot 3 index into
         // colores in act, NextColor and LastColor.
         detailC= UnityEngine.Random.Range(0, dets.Length);
@@ -524,39 +524,39 @@ public class Nave2 : MonoBehaviour {
         // Each drawn pool index from 0 to 2 is paired with a fixed colores index, so the colour
         // buttons carry on from that palette entry. An index of 3 or more matches no branch and
         // leaves the cursor as it was.
-        if (asd2 == 0)
+        if (randVid == 0)
         {
             vidC = 4;
         }
-        if (asd2 == 1)
+        if (randVid == 1)
         {
             vidC = 0;
         }
-        if (asd2 == 2)
+        if (randVid == 2)
         {
             vidC = 2;
         }
-        if (asd == 0)
+        if (randCuerp == 0)
         {
             cuerpC = 8;
         }
-        if (asd == 1)
+        if (randCuerp == 1)
         {
             cuerpC = 7;
         }
-        if (asd == 2)
+        if (randCuerp == 2)
         {
             cuerpC = 3;
         }
-        if (asd3 == 0)
+        if (randThrus == 0)
         {
             thrustC = 8;
         }
-        if (asd3 == 1)
+        if (randThrus == 1)
         {
             thrustC = 6;
         }
-        if (asd3 == 2)
+        if (randThrus == 2)
         {
             thrustC = 1;
         }
