@@ -511,15 +511,15 @@ public class Nave2 : MonoBehaviour {
     /// </summary>
     public void azar()
     {
-        int randCuerp = UnityEngine.Random.Range(0, cuerps.Length);
+        int randCuerp = Random.Range(0, cuerps.Length);
         categorias[0].color = cuerps[randCuerp].color;
-        int randVid = UnityEngine.Random.Range(0, vids.Length);
+        int randVid = Random.Range(0, vids.Length);
         categorias[1].color = vids[randVid].color;
-        int randThrus = UnityEngine.Random.Range(0, thrus.Length);
+        int randThrus = Random.Range(0, thrus.Length);
         categorias[2].color = thrus[randThrus].color;
         // detailC is drawn in the range of dets and then serves unchanged as the slot 3 index into
         // colores in act, NextColor and LastColor.
-        detailC= UnityEngine.Random.Range(0, dets.Length);
+        detailC= Random.Range(0, dets.Length);
         categorias[3].color = dets[detailC].color;
         // Each drawn pool index from 0 to 2 is paired with a fixed colores index, so the colour
         // buttons carry on from that palette entry. An index of 3 or more matches no branch and
@@ -582,15 +582,15 @@ public class Nave2 : MonoBehaviour {
         {
             piezasDet[i].SetActive(false);
         }
-        vid = UnityEngine.Random.Range(0, piezasVid.Length);
+        vid = Random.Range(0, piezasVid.Length);
         piezasVid[vid].SetActive(true);
-        ala = UnityEngine.Random.Range(0, piezasAla.Length);
+        ala = Random.Range(0, piezasAla.Length);
         piezasAla[ala].SetActive(true);
-        canon = UnityEngine.Random.Range(0, piezasCanon.Length);
+        canon = Random.Range(0, piezasCanon.Length);
         piezasCanon[canon].SetActive(true);
-        thr = UnityEngine.Random.Range(0, piezasThr.Length);
+        thr = Random.Range(0, piezasThr.Length);
         piezasThr[thr].SetActive(true);
-        det = UnityEngine.Random.Range(0, piezasDet.Length);
+        det = Random.Range(0, piezasDet.Length);
         piezasDet[det].SetActive(true);
         act();
     }
