@@ -19,7 +19,6 @@ public manager manager;
 public Text textoCh;
 public Text textoRiqueza;
 public Text textoDificultad;
-private int whatever;
     // Start is called before the first frame update
     void Start()
     {
